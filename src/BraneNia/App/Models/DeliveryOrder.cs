@@ -1,0 +1,11 @@
+using System;
+
+
+namespace BraneNia.App.Models
+{
+    public class DeliveryOrder
+    {
+        public Guid Guid { get; set; }
+        public int TryCount { get; set; }
+    }
+}

@@ -13,7 +13,7 @@ namespace BraneNia.App.Helpers
             {
                 var realOrder = PluginContext.Operations.GetDeliveryOrderById(deliveryOrder.Guid);
 
-                if (realOrder.DeliveryStatus == DeliveryStatus.WAITING || realOrder.DeliveryStatus == DeliveryStatus.NEW)
+                if (realOrder.DeliveryStatus == DeliveryStatus.Unconfirmed)
                 {
                     var editSession = PluginContext.Operations.CreateEditSession();
                     editSession.ChangeDeliveryConfirmTime(DateTime.Now, realOrder);

@@ -25,41 +25,24 @@ namespace Awesome.Iiko.Cache
     {
         private string folderPath;
         private string regionName;
-        private ILogger logger;
 
         public CacheBuilder SetFolderPath(string path) { folderPath = path; return this; }
         public CacheBuilder SetRegionName(string name) { regionName = name; return this; }
-        public CacheBuilder SetLogger(ILogger log) { logger = log; return this; }
 
-        // Entries stay until they are taken out: nothing here expires, so there is nothing to clean.
+        // Nothing here logs, and entries stay until they are taken out: nothing expires, so there is nothing to clean.
+        public CacheBuilder SetLogger(ILogger log) => this;
         public CacheBuilder SetCleanInterval(TimeSpan interval) => this;
 
-        public ICache<T> GetCache<T>() => new FileCache<T>(Path.Combine(folderPath, regionName + ".json"), logger);
+        public ICache<T> GetCache<T>() => new FileCache<T>(Path.Combine(folderPath, regionName + ".json"));
     }
 
     internal class FileCache<T> : ICache<T>
     {
         private readonly string path;
-        private readonly ILogger logger;
 
-        public FileCache(string path, ILogger logger)
-        {
-            this.path = path;
-            this.logger = logger;
-        }
+        public FileCache(string path) => this.path = path;
 
-        public List<T> Read()
-        {
-            try
-            {
-                return File.Exists(path) ? JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(path)) : new List<T>();
-            }
-            catch (Exception e)
-            {
-                logger?.Error(e, "Cache {Path} is unreadable, it starts empty", path);
-                return new List<T>();
-            }
-        }
+        public List<T> Read() => File.Exists(path) ? JsonConvert.DeserializeObject<List<T>>(File.ReadAllText(path)) : new List<T>();
 
         public void Write(IEnumerable<T> items) => File.WriteAllText(path, JsonConvert.SerializeObject(items));
     }
@@ -88,8 +71,6 @@ namespace Awesome.Iiko.Cache
         {
             lock (queue)
             {
-                if (queue.Count == 0)
-                    return null;
                 var item = queue.Dequeue();
                 cache.Write(queue);
                 return item;

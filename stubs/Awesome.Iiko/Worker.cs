@@ -35,8 +35,7 @@ namespace Awesome.Iiko.Worker
         public void Dispose()
         {
             stopped.Set();
-            if (thread != Thread.CurrentThread)
-                thread.Join();
+            thread.Join();
         }
     }
 }

@@ -13,9 +13,9 @@ namespace BraneNia.App.DependencyInjection.Controllers
         /// </summary>
         public IKernel Kernel { get; private set; }
 
-        public NinjectController(NinjectModule modul)
+        public NinjectController(NinjectModule module)
         {
-            Module = modul;
+            Module = module;
             ResetModule();
         }
 

@@ -20,7 +20,7 @@ namespace BraneNia.App.Handlers.IikoNotifications
         {
             subscription = PluginContext.Notifications.DeliveryOrderChanged
                                                   .Where(d => d.Entity.DeliveryStatus == DeliveryStatus.Unconfirmed)
-                                                  .Where(d => d.EventType == Resto.Front.Api.Data.Common.EntityEventType.Created)
+                                                  .Where(d => d.EventType == EntityEventType.Created)
                                                   .Subscribe(DeliveryOrderChangedHandle);
         }
 

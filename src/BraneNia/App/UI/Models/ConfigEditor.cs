@@ -47,7 +47,7 @@ namespace BraneNia.App.UI.Models
             try
             {
                 
-                PluginContext.Config.DeliveryTypes = DeliveryTypes.Where(p => p.IsSelected == true).Select(p => p.ItemValue).ToList();
+                PluginContext.Config.DeliveryTypes = DeliveryTypes.Where(p => p.IsSelected).Select(p => p.ItemValue).ToList();
                 PluginContext.Config.EnableAdvancedLogging = Config.EnableAdvancedLogging;
                 PluginContext.Config.IsEnabledNotCalling = Config.IsEnabledNotCalling;
                 PluginContext.Config.OrderSources = OrderSources.ToList();

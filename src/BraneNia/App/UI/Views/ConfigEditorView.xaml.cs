@@ -14,9 +14,9 @@ namespace BraneNia.App.UI.Views
     public partial class ConfigEditorView : Window, IView
     {
         private readonly IViewManager _viewManager;
-        public ConfigEditorView(IViewManager vm)
+        public ConfigEditorView(IViewManager viewManager)
         {
-            _viewManager = vm;
+            _viewManager = viewManager;
             InitializeComponent();
         }
 

@@ -94,26 +94,26 @@ namespace BraneNia
                 .ToMethod(context =>
                 {
                     return new LoggerConfiguration()
-                        .Enrich.WithProperty("ProjectName", "iiko-cyteza")
-                        .Enrich.WithProperty("SourceName", "plugin")
-                        .Enrich.WithProperty("ReleaseVersion", "0.26.2.2")
-                        .Enrich.WithProperty("ReleaseType", "official")
+                        .Enrich.WithProperty("ProjectName", Consts.ProjectName)
+                        .Enrich.WithProperty("SourceName", Consts.SourceName)
+                        .Enrich.WithProperty("ReleaseVersion", Consts.ReleaseVersion)
+                        .Enrich.WithProperty("ReleaseType", Consts.ReleaseType)
                         .Enrich.WithProperty("MachineId", Config.MachineId)
-                        .WriteTo.Http("https://logs.example", null, null, 1000)
-                        .WriteTo.Sentry(SentryOptions =>
+                        .WriteTo.Http(Consts.ElkUrl, null, null, 1000)
+                        .WriteTo.Sentry(options =>
                         {
-                            SentryOptions.Dsn = "https://public-key@sentry.example/1";
-                            SentryOptions.SendDefaultPii = true;
-                            SentryOptions.StackTraceMode = StackTraceMode.Enhanced;
-                            SentryOptions.Environment = "official";
-                            SentryOptions.Release = "0.26.2.2";
-                            SentryOptions.MinimumBreadcrumbLevel = LogEventLevel.Warning;
-                            SentryOptions.MinimumEventLevel = LogEventLevel.Warning;
-                            SentryOptions.DefaultTags.Add("ProjectName", "iiko-cyteza");
-                            SentryOptions.DefaultTags.Add("SourceName", "plugin");
-                            SentryOptions.DefaultTags.Add("ReleaseVersion", "0.26.2.2");
-                            SentryOptions.DefaultTags.Add("ReleaseType", "official");
-                            SentryOptions.DefaultTags.Add("MachineId", Config.MachineId.ToString());
+                            options.Dsn = Consts.SentryDsn;
+                            options.SendDefaultPii = true;
+                            options.StackTraceMode = StackTraceMode.Enhanced;
+                            options.Environment = Consts.ReleaseType;
+                            options.Release = Consts.ReleaseVersion;
+                            options.MinimumBreadcrumbLevel = LogEventLevel.Warning;
+                            options.MinimumEventLevel = LogEventLevel.Warning;
+                            options.DefaultTags.Add("ProjectName", Consts.ProjectName);
+                            options.DefaultTags.Add("SourceName", Consts.SourceName);
+                            options.DefaultTags.Add("ReleaseVersion", Consts.ReleaseVersion);
+                            options.DefaultTags.Add("ReleaseType", Consts.ReleaseType);
+                            options.DefaultTags.Add("MachineId", Config.MachineId.ToString());
                         })
                         .WriteTo.IikoSink()
                         

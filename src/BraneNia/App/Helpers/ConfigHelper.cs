@@ -9,7 +9,7 @@ namespace BraneNia.App.Helpers
     {
         public static string GetPath()
         {
-            return Path.Combine(PluginContext.Integration.GetConfigsDirectoryPath(), "cyteza_config.json");
+            return Path.Combine(PluginContext.Integration.GetConfigsDirectoryPath(), Consts.ConfigFileName);
         }
     }
 }
